@@ -1,0 +1,14 @@
+using Microsoft.WindowsAzure.MobileServices;
+
+namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
+{
+    /// <summary>
+    /// Hereda de MobileServiceClient con los parámetros de conexión al servicio Azure++
+    /// </summary>
+    public class CapatazMobileService : MobileServiceClient
+    {
+        public CapatazMobileService( ) : base( "https://mobile-service.example/" , "YOUR_APPLICATION_KEY" )
+        {
+        }
+    }
+}
