@@ -4,7 +4,6 @@ using Gcm.Client;
 
 using System;
 
-using WindowsAzure.Messaging;
 
 namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
 {

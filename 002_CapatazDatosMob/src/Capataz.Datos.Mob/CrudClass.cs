@@ -1,13 +1,12 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using SQLite.Net.Attributes;
 using ZENVEFEN.Capataz.Modelo.Mob;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Android.Util;
-using SQLite.Net;
+using SQLite;
 
 namespace ZENVEFEN.Capataz.Datos.Mob
 {

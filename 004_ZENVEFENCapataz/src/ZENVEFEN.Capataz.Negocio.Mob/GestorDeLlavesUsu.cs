@@ -153,7 +153,7 @@ namespace ZENVEFEN.Capataz.Negocio.Mob
 			var registration = await AzureHub.GetRegistracionLlaveUsuario (llaveUsu);
 			EstadosCuentasMobile estadoFromAzure = AzureHub.GetEstadoFromAzureRegistration (registration);
 			bool isEqual = false;
-			if (estadoFromAzure != EstadosCuentasMobile.Indefinida) {
+			if (estadoFromAzure != EstadosCuentasMobile.Desconocida) {
 				isEqual = !llaveUsu.AzureReg || estadoFromAzure != llaveUsu.Estado;
 				llaveUsu.AzureReg = true;
 			}

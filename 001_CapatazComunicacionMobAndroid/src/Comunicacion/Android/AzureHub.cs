@@ -147,7 +147,7 @@ namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
 		private static Registration RegistrationFactory(string pnsToken, LlaveUsuario llaveUsu)
 		{
 			string[] tags = new string[]{ llaveUsu.Llave.ToUpper(), llaveUsu.Usuario.ToUpper(),
-				Comunes.GetDescripcionEnum(EstadosCuentasMobile.ActivacionPendiente),
+				Comunes.GetDescripcionEnum(EstadosCuentasMobile.Pendiente),
 				MobileDevice.GetDescripcion(),
 				MobileDevice.Guid};
 			Registration reg = new Registration {

@@ -109,7 +109,7 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android
 		static bool HayRegistracion ()
 		{
 			var llaveUsu = GetMejorLlaveUsuario ();
-			return llaveUsu.AzureReg && llaveUsu.Estado == EstadosCuentasMobile.ConPushReg;
+			return llaveUsu.AzureReg && llaveUsu.Estado == EstadosCuentasMobile.Verificada;
 		}
 	}
 }

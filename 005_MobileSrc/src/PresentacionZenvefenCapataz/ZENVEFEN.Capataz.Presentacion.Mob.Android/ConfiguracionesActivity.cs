@@ -116,13 +116,13 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android
 				// Muestro info según corresponda
 				switch (miLlaveUsu.Estado)
 				{
-					case EstadosCuentasMobile.Desconocido:
+					case EstadosCuentasMobile.Desconocida:
 						txtViewDetalle.Text = _txtDetalleRegistradoDesconocido;
 						break;
-					case EstadosCuentasMobile.NoVerificado:
+					case EstadosCuentasMobile.Pendiente:
 						txtViewDetalle.Text = _txtDetalleRegistradoNoVerificado;
 						break;
-					case EstadosCuentasMobile.Verificado:
+					case EstadosCuentasMobile.Verificada:
 						txtViewDetalle.Text = _txtDetalleRegistradoVerificado;
 						break;
 				}

@@ -78,6 +78,12 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android {
 			// aapt resource value: 0x7f050000
 			public const int Usuario = 2131034112;
 			
+			// aapt resource value: 0x7f050040
+			public const int botonDesregistrar = 2131034176;
+			
+			// aapt resource value: 0x7f050041
+			public const int botonRegistrar = 2131034177;
+			
 			// aapt resource value: 0x7f050026
 			public const int bttnConfig = 2131034150;
 			
@@ -113,6 +119,9 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android {
 			
 			// aapt resource value: 0x7f050011
 			public const int imageView1 = 2131034129;
+			
+			// aapt resource value: 0x7f050042
+			public const int labelRegistrado = 2131034178;
 			
 			// aapt resource value: 0x7f050038
 			public const int lblAdi1 = 2131034168;
@@ -161,6 +170,9 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android {
 			
 			// aapt resource value: 0x7f050027
 			public const int lwMensajes = 2131034151;
+			
+			// aapt resource value: 0x7f050043
+			public const int myRadioGroup = 2131034179;
 			
 			// aapt resource value: 0x7f050014
 			public const int nombreUsuario = 2131034132;
@@ -240,6 +252,12 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android {
 			// aapt resource value: 0x7f050003
 			public const int txtLlave = 2131034115;
 			
+			// aapt resource value: 0x7f050044
+			public const int txtNombreUsuario = 2131034180;
+			
+			// aapt resource value: 0x7f050045
+			public const int txtNroLlave = 2131034181;
+			
 			// aapt resource value: 0x7f050005
 			public const int txtRegistracion = 2131034117;
 			
@@ -248,6 +266,18 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android {
 			
 			// aapt resource value: 0x7f050001
 			public const int txtUsuario = 2131034113;
+			
+			// aapt resource value: 0x7f050046
+			public const int txtViewCantNotificaciones = 2131034182;
+			
+			// aapt resource value: 0x7f050047
+			public const int txtViewDetalle = 2131034183;
+			
+			// aapt resource value: 0x7f050048
+			public const int txtViewLlave = 2131034184;
+			
+			// aapt resource value: 0x7f050049
+			public const int txtViewUsuario = 2131034185;
 			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -259,8 +289,14 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android {
 		
 		public partial class Layout {
 			
+			// aapt resource value: 0x7f030007
+			public const int amdRegistracion = 2130903047;
+			
 			// aapt resource value: 0x7f030000
 			public const int Configuracion = 2130903040;
+			
+			// aapt resource value: 0x7f030008
+			public const int configuraciones = 2130903048;
 			
 			// aapt resource value: 0x7f030001
 			public const int datosLlaveUsu = 2130903041;
