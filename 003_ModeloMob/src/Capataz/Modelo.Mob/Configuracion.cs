@@ -8,7 +8,7 @@ namespace ZENVEFEN.Capataz.Modelo.Mob
 {
     public class Configuracion : PocoClass
     {
-        [PrimaryKey, AutoIncrement]
+        [SQLite.PrimaryKey, SQLite.AutoIncrement]
         public int Id { get; set; }
         public int CantidadNotificaciones { get; set; }
     }

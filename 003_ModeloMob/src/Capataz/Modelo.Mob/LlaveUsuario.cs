@@ -9,7 +9,7 @@ namespace ZENVEFEN.Capataz.Modelo.Mob
         private string _llave;
         private string _usuario;
 
-        [PrimaryKey, AutoIncrement]
+        [SQLite.PrimaryKey, SQLite.AutoIncrement]
         public int IdItem { get; set; }
 
         public string Llave

@@ -10,7 +10,7 @@ namespace ZENVEFEN.Capataz.Modelo.Mob
 {
     public class Mensaje : PocoClass
     {
-        [PrimaryKey, AutoIncrement]
+        [SQLite.PrimaryKey, SQLite.AutoIncrement]
         public int IdItem { get; set; }
         public string Titulo { get; set; }
         public DateTime Fecha { get; set; }
