@@ -43,8 +43,18 @@ namespace ZENVEFEN.Capataz.Modelo.Mob
                 if (!String.IsNullOrEmpty(telephonyManager.SimSerialNumber)) simId = telephonyManager.SimSerialNumber;
             }
             var androidId = Settings.Secure.GetString(context.ApplicationContext.ContentResolver, Settings.Secure.AndroidId);
-            var deviceUuid = new UUID(androidId.GetHashCode(), ((long)deviceId.GetHashCode() << 32) | (uint)simId.GetHashCode());
+            var deviceUuid = new UUID(HashEstable(androidId), ((long)HashEstable(deviceId) << 32) | (uint)HashEstable(simId));
             return deviceUuid.ToString();
+        }
+
+        /// <summary>
+        /// Hash de la cadena, el mismo en cada inicio de la aplicación (String.GetHashCode cambia de un inicio a otro)
+        /// </summary>
+        private static int HashEstable(string s)
+        {
+            int hash = 0;
+            foreach (char c in s) hash = 31 * hash + c;
+            return hash;
         }
 
         public static string Guid = GenDeviceGuid();
