@@ -27,7 +27,7 @@ namespace ZENVEFEN.Capataz.Datos.Mob
 					&& s.Articulo.Descripcion.ToUpper().Contains(descripcion)
 					&& s.Articulo.DescAdic1.ToUpper().Contains(descAdic1)
 					&& s.Articulo.DescAdic2.ToUpper().Contains(descAdic2)
-					&& s.Articulo.DescAdic3.ToUpper().Contains(descAdic3)
+					&& (s.Articulo.DescAdic3 ?? "").ToUpper().Contains(descAdic3)
 					orderby s.Articulo.Codigo
 					select s).FirstOrDefault<StockDeArticulo>();
 				if (result == null)
@@ -101,6 +101,7 @@ namespace ZENVEFEN.Capataz.Datos.Mob
             {
                 Id = Guid.NewGuid().ToString(),
                 Articulo = a,
+                Deposito = new Deposito { Codigo = "" },
                 Saldo = a.IdInt < 5 ? 0 : a.IdInt*100+a.IdInt
             });
             
