@@ -7,7 +7,7 @@ namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
     /// </summary>
     public class CapatazMobileService : MobileServiceClient
     {
-        public CapatazMobileService( ) : base( "https://mobile-service.example/" , "YOUR_APPLICATION_KEY" )
+        public CapatazMobileService( ) : base( System.Environment.GetEnvironmentVariable( "CAPATAZ_MOBILE_SERVICE_URL" ) ?? "https://mobile-service.example/" , "YOUR_APPLICATION_KEY" )
         {
         }
     }
