@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using Plugin.DeviceInfo;
 using Android.Telephony;
@@ -43,18 +44,9 @@ namespace ZENVEFEN.Capataz.Modelo.Mob
                 if (!String.IsNullOrEmpty(telephonyManager.SimSerialNumber)) simId = telephonyManager.SimSerialNumber;
             }
             var androidId = Settings.Secure.GetString(context.ApplicationContext.ContentResolver, Settings.Secure.AndroidId);
-            var deviceUuid = new UUID(HashEstable(androidId), ((long)HashEstable(deviceId) << 32) | (uint)HashEstable(simId));
+            Func<string, int> hashEstable = s => s.Aggregate(0, (hash, c) => 31 * hash + c); // String.GetHashCode cambia de un inicio a otro
+            var deviceUuid = new UUID(hashEstable(androidId), ((long)hashEstable(deviceId) << 32) | (uint)hashEstable(simId));
             return deviceUuid.ToString();
-        }
-
-        /// <summary>
-        /// Hash de la cadena, el mismo en cada inicio de la aplicación (String.GetHashCode cambia de un inicio a otro)
-        /// </summary>
-        private static int HashEstable(string s)
-        {
-            int hash = 0;
-            foreach (char c in s) hash = 31 * hash + c;
-            return hash;
         }
 
         public static string Guid = GenDeviceGuid();
