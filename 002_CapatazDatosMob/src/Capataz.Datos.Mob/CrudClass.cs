@@ -50,7 +50,7 @@ namespace ZENVEFEN.Capataz.Datos.Mob
             return
             ConectaEjecutaCUD(data, MethodInfo.GetCurrentMethod().Name, (conn, datos, pref) =>
             {
-                if (conn.Insert(data) != 0) conn.Update(data);
+                if (conn.Update(data) == 0) conn.Insert(data);
                 Log.Debug(GenTagLog(), String.Format("{0} Dato {1} Insertado/Actualizado en Tabla {2}", pref, data, typeof(T).Name));
                 return true;
             });

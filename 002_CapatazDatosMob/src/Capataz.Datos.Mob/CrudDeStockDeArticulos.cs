@@ -103,7 +103,7 @@ namespace ZENVEFEN.Capataz.Datos.Mob
                 Articulo = a,
                 Deposito = new Deposito { Codigo = "" },
                 Saldo = a.IdInt < 5 ? 0 : a.IdInt*100+a.IdInt
-            });
+            }).ToList();
             
 
             return lstStks;
