@@ -16,6 +16,9 @@ namespace ZENVEFEN.Capataz.Tests
 			Assert.Contains("bttnNotificaciones: [Notificaciones (2/2)]", pantallas[2]);
 			Assert.Contains("bttnNotificaciones: [Notificaciones (2/2)]", pantallas[3]);
 			Assert.DoesNotContain("status bar", pantallas[3]);
+
+			var sinConfiguracion = Dispositivo.Ejecutar(Dispositivo.NuevoHome(), Push(1, 10));
+			Assert.Contains("bttnNotificaciones: [Notificaciones (1/1)]", sinConfiguracion[1]);
 		}
 
 		[Fact]

@@ -47,9 +47,9 @@ namespace ZENVEFEN.Capataz.Negocio.Mob
 
 		private static void CleanViejos ()
 		{
-			int cantNotif = 0;
+			int cantNotif = 50;
 			var configuracion = GestorDeConfiguraciones.ObtenerTodo ();
-			if (configuracion.Any ()) {
+			if (configuracion.Any () && configuracion.First ().CantidadNotificaciones > 0) {
 				cantNotif = configuracion.First ().CantidadNotificaciones;
 			}
 			var mensajesViejos = CrudClass<Mensaje>.SelectAll ().OrderByDescending (m => m.Fecha).Skip (cantNotif);
