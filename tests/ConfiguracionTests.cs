@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace ZENVEFEN.Capataz.Tests
@@ -25,6 +27,20 @@ namespace ZENVEFEN.Capataz.Tests
 			Assert.Contains("\"SUPERVISOR\"", hub);
 			Assert.Contains("\"_#PEND#_\"", hub);
 		}
+
+		[Fact]
+		public void Registrar_TrasCerrarLaPantallaVariasVeces_SoloLaAbiertaConsultaElHub()
+		{
+			string[] registrar = { "click botonRegistrar", "type txtNombreUsuario ana", "type txtNroLlave 456B12345", "dialog Registrar" };
+			Dispositivo.Ejecutar(Dispositivo.NuevoHome(), out var unaVez, registrar.Prepend("click bttnConfig").ToArray());
+			Dispositivo.Ejecutar(Dispositivo.NuevoHome(), out var tresVeces,
+				new[] { "click bttnConfig", "back", "click bttnConfig", "back", "click bttnConfig" }.Concat(registrar).ToArray());
+
+			// las dos pantallas cerradas consultaron el hub solo al abrirse
+			Assert.Equal(Consultas(unaVez) + 2, Consultas(tresVeces));
+		}
+
+		static int Consultas(string log) => Regex.Matches(log, "Obteniendo Registros").Count;
 
 		[Fact]
 		public void Verificar_EnElHub_HabilitaNotificacionesYStockEnUnNuevoInicio()

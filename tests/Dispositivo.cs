@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 
 namespace ZENVEFEN.Capataz.Tests
 {
@@ -12,8 +13,12 @@ namespace ZENVEFEN.Capataz.Tests
 		public static string Hub(string home) => Path.Combine(home, "Documents", "your-notification-hub.json");
 
 		/// <summary>Starts the app, types the commands and returns the screens: [0] at the start, [i] after command i.</summary>
-		public static string[] Ejecutar(string home, params string[] comandos)
+		public static string[] Ejecutar(string home, params string[] comandos) => Ejecutar(home, out _, comandos);
+
+		/// <summary>As Ejecutar, and also hands back the app's log.</summary>
+		public static string[] Ejecutar(string home, out string log, params string[] comandos)
 		{
+			var registro = new StringBuilder();
 			var inicio = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Device.dll"))
 			{
 				RedirectStandardInput = true,
@@ -23,12 +28,13 @@ namespace ZENVEFEN.Capataz.Tests
 			inicio.Environment["HOME"] = home;
 			using (var proceso = Process.Start(inicio))
 			{
-				proceso.ErrorDataReceived += (s, e) => { };
+				proceso.ErrorDataReceived += (s, e) => { lock (registro) registro.AppendLine(e.Data); };
 				proceso.BeginErrorReadLine();
 				proceso.StandardInput.Write(string.Join("\n", comandos) + "\n");
 				proceso.StandardInput.Close();
 				var salida = proceso.StandardOutput.ReadToEnd();
 				proceso.WaitForExit();
+				lock (registro) log = registro.ToString();
 				return salida.Split("\n> ");
 			}
 		}

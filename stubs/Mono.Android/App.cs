@@ -50,6 +50,7 @@ namespace Android.App
 		protected virtual void OnCreate(Bundle savedInstanceState) { }
 		protected virtual void OnResume() { }
 		protected virtual void OnPause() { }
+		protected virtual void OnDestroy() { }
 
 		public void SetContentView(int layoutResID) => ContentView = LayoutInflater.Inflate(layoutResID, null);
 		public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
@@ -58,6 +59,7 @@ namespace Android.App
 		internal void Create() => OnCreate(null);
 		internal void Resume() { Resumed = true; OnResume(); }
 		internal void Pause() { Resumed = false; OnPause(); }
+		internal void Destroy() => OnDestroy();
 	}
 
 	public class Dialog

@@ -61,7 +61,7 @@ namespace Android.App
 				activity.Resume();
 		}
 
-		/// <summary>Back: closes the open dialog, else finishes the top activity and resumes the one under it.</summary>
+		/// <summary>Back: closes the open dialog, else finishes (destroys) the top activity and resumes the one under it.</summary>
 		public static void Back()
 		{
 			if (Dialogs.Count > 0)
@@ -75,6 +75,7 @@ namespace Android.App
 			if (top.Resumed)
 				top.Pause();
 			Activities.Remove(top);
+			top.Destroy();
 			if (Top != null && !Background)
 				Top.Resume();
 		}

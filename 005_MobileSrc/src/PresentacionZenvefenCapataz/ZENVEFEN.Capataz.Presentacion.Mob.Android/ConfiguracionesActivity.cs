@@ -70,6 +70,15 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android
 			base.OnResume();
 		}
 
+		protected override void OnDestroy()
+		{
+			GestorDeLlavesUsu.CuandoLlaveUsuarioActualizado -= this.GestorDeLlavesUsu_CuandoLlaveUsuarioActualizado;
+			AzureHub.CuandoRegistradoLlaveUsuario -= this.AzureHub_CuandoRegDesregLlaveUsuario;
+			AzureHub.CuandoDesregistradoLlaveUsuario -= this.AzureHub_CuandoRegDesregLlaveUsuario;
+
+			base.OnDestroy();
+		}
+
 		/**
 		 * actualizo en Pantalla los datos de Usuario y Llave del Usuario Logueado
 		 */
