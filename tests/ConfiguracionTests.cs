@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -26,6 +28,20 @@ namespace ZENVEFEN.Capataz.Tests
 			Assert.Contains("\"123A-45678\"", hub);
 			Assert.Contains("\"SUPERVISOR\"", hub);
 			Assert.Contains("\"_#PEND#_\"", hub);
+		}
+
+		[Fact]
+		public void Registrar_ConElHubCaido_ReintentaSinBloquearLaPantalla()
+		{
+			var home = Dispositivo.NuevoHome();
+			Directory.CreateDirectory(Path.GetDirectoryName(Dispositivo.Hub(home)));
+			File.WriteAllText(Dispositivo.Hub(home), "caido");
+			var reloj = Stopwatch.StartNew();
+			var pantallas = Dispositivo.Ejecutar(home, "click bttnConfig", "click botonRegistrar",
+				"type txtNombreUsuario ana", "type txtNroLlave 456B12345", "dialog Registrar");
+
+			Assert.Contains("labelRegistrado: No Registrado.", pantallas[5]);
+			Assert.True(reloj.Elapsed < TimeSpan.FromSeconds(15), "la pantalla quedó bloqueada " + reloj.Elapsed);
 		}
 
 		[Fact]

@@ -109,11 +109,11 @@ namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
 		}
 
 
-		private static void Reintentar(string pnsToken, LlaveUsuario llaveUsu)
+		private async static void Reintentar(string pnsToken, LlaveUsuario llaveUsu)
 		{
 			if (_intentosEjecutados < cantidadReintentos) {
 				global::Android.Util.Log.Debug (GenTagLog(), string.Format("@@@@ Falló Registración {0}/{1}, se reintentará en {2}ms", _intentosEjecutados,cantidadReintentos,msEsperaReintento));
-				System.Threading.Thread.Sleep (msEsperaReintento);
+				await Task.Delay (msEsperaReintento);
 				Registrar (pnsToken,llaveUsu);
 			} else {
 				global::Android.Util.Log.Debug (GenTagLog(), string.Format("@@@@@@@@@@@@ {0} INTENTOS AGOTADOS!!!",cantidadReintentos));	
