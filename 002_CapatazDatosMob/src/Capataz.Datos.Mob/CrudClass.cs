@@ -107,7 +107,7 @@ namespace ZENVEFEN.Capataz.Datos.Mob
             {
                 using (var conn = new SQLiteConnection(_pathToDatabase))
                 {
-                    if (conn.InsertAll(dataEnum) == 0) conn.UpdateAll(dataEnum);
+                    conn.RunInTransaction(() => { foreach (var data in dataEnum) if (conn.Update(data) == 0) conn.Insert(data); });
                     Log.Debug(GenTagLog(), String.Format("{0} {1} Insertados/Actualizados en Tabla {2}", pref, dataEnum.ToList().Count(), typeof(T).Name));
                     retorno = true;
                 }
