@@ -74,13 +74,13 @@ namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
 		{
 			_czMobService = new CapatazMobileService();
 
-			InitLocalStoreAsync();
+			InitLocalStore();
 
 			_tablaSync = _czMobService.GetSyncTable<T>();
 			TableName = _tablaSync.TableName;
 		}
 
-		private void InitLocalStoreAsync()
+		private void InitLocalStore()
 		{
 			// Azure++ code for Xamarin
 			CurrentPlatform.Init( );

@@ -152,13 +152,13 @@ namespace ZENVEFEN.Capataz.Negocio.Mob
 		{
 			var registration = await AzureHub.GetRegistracionLlaveUsuario (llaveUsu);
 			EstadosCuentasMobile estadoFromAzure = AzureHub.GetEstadoFromAzureRegistration (registration);
-			bool isEqual = false;
+			bool hayCambios = false;
 			if (estadoFromAzure != EstadosCuentasMobile.Desconocida) {
-				isEqual = !llaveUsu.AzureReg || estadoFromAzure != llaveUsu.Estado;
+				hayCambios = !llaveUsu.AzureReg || estadoFromAzure != llaveUsu.Estado;
 				llaveUsu.AzureReg = true;
 			}
 			llaveUsu.Estado = estadoFromAzure;	
-			if (isEqual) {
+			if (hayCambios) {
 				GestorDeLlavesUsu.Actualizar (llaveUsu);
 			}
 		}

@@ -96,14 +96,14 @@ namespace ZENVEFEN.Capataz.Presentacion.Mob.Android
 		public static LlaveUsuario GetMejorLlaveUsuario ()
 		{
 			var llavesUsu = GestorDeLlavesUsu.ObtenerTodo ();
-			var obj = llavesUsu.FirstOrDefault (lu => lu.AzureReg);
-			if (obj == null)
-				obj = llavesUsu.FirstOrDefault ();
-			if (obj == null) {
+			var mejorLlaveUsu = llavesUsu.FirstOrDefault (lu => lu.AzureReg);
+			if (mejorLlaveUsu == null)
+				mejorLlaveUsu = llavesUsu.FirstOrDefault ();
+			if (mejorLlaveUsu == null) {
 				global::Android.Util.Log.Debug ("## GetMejorLlaveUsuario() ##", "@@@@@@@@@@ Sin elementos en la lista!!! @@@@@@@@@@");
-				obj = new LlaveUsuario ();
+				mejorLlaveUsu = new LlaveUsuario ();
 			}
-			return obj;
+			return mejorLlaveUsu;
 		}
 
 		static bool HayRegistracion ()
