@@ -26,7 +26,7 @@ namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
 
 		public static async Task<Registration> GetRegistracionLlaveUsuario(LlaveUsuario llaveUsu) //obtiene la registración en azure de esta llave (solo la de este dispositivo)
 		{
-			Registration empty = new Registration (), reg = empty;
+			Registration reg = new Registration ();
 			List<Registration> regsXTags;
 			string guid = MobileDevice.Guid;
 
@@ -213,7 +213,7 @@ namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
 			string estado = "";
 			if (reg != null && reg.Tags != null) {
 				estado = reg.Tags.Where (t =>
-					Comunes.GetEnumValFromDescription<EstadosCuentasMobile> (t) != 0).FirstOrDefault();
+					Comunes.GetEnumValFromDescription<EstadosCuentasMobile> (t) != EstadosCuentasMobile.Desconocida).FirstOrDefault();
 			}
 			if (string.IsNullOrEmpty (estado))
 				estado = "";

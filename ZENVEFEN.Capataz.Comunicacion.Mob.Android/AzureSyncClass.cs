@@ -62,7 +62,6 @@ namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
 			// Log para debug *******************************************************
 			sw.Stop();
 			listData.ForEach( x => global::Android.Util.Log.Debug( GenTagLog() , string.Format( "===== {0}" , x ) ) );
-			sw.Stop();
 			global::Android.Util.Log.Debug( GenTagLog() , string.Format( "===== SelectWhere Count{0}={1} en {2} Seg" , TableName , listData.Count, sw.Elapsed.TotalSeconds ) );
 			// Log para debug *******************************************************
 

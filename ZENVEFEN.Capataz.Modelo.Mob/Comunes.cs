@@ -99,7 +99,7 @@ namespace ZENVEFEN.Capataz.Modelo.Mob
                     typeof(DescriptionAttribute)) is DescriptionAttribute)
                     {
                         if (((DescriptionAttribute)Attribute.GetCustomAttribute(field,
-                                typeof(DescriptionAttribute)) as DescriptionAttribute)
+                                typeof(DescriptionAttribute)))
                                 .Description == descripcion)
                         {
                             val = (T)field.GetValue(null);
