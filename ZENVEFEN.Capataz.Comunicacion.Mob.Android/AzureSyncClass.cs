@@ -103,7 +103,7 @@ namespace ZENVEFEN.Capataz.Comunicacion.Mob.Android
 			global::Android.Util.Log.Debug( GenTagLog( ) , "===== FIN - SyncContext.InitializeAsync =====" );
 		}
 
-		#region Pull y Push - only for Azure SqlLight Sync.
+		#region Pull y Push - only for Azure SQLite Sync.
 		private static async Task PullAsincronico( IMobileServiceSyncTable<T> tablaSync , IMobileServiceTableQuery<T> tableQuery , string sufijoIdQuery = null )
 		{
 			string queryId = string.IsNullOrEmpty(sufijoIdQuery) ? null : tablaSync.TableName + sufijoIdQuery;
